@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public class SelectionSceneButtons : MonoBehaviour
+{
+	private int TotalLevels = 10;
+
+	private int sLevelNo;
+
+	private GameObject LevelButtonsParent;
+
+	public GameObject[] LevelButtons;
+
+	private int UnlockedLevelsCount;
+
+
+	public GameObject[] LevelButtonStyleParents;
+
+	[Tooltip("Overrides MASH->Gameplay Settings Values")]
+	public int SelectedLevelButtonStyle = 0;
+
+	private bool NotUsed;
+
+	// Use this for initialization
+	void Start ()
+	{
+		SelectedLevelButtonStyle = MASHGameplaySettings.getButtonsTypeInLevelSelectionIndex ();
+
+		PlayerPrefs.SetInt ("TotalLevels", 14);
+
+		NotUsed = true;
+
+		for (int i = 0; i < LevelButtonStyleParents.Length; i++) {
+
+			if (LevelButtonStyleParents [i] != null) {
+				NotUsed = false;
+			}
+		}
+
+		// If every style parent is empty, Start stops here, before any level is locked or
+		// unlocked.
+		if (NotUsed) {
+			return;
+		}
+
+
+		for (int i = 0; i < LevelButtonStyleParents.Length; i++) {
+
+			if (LevelButtonStyleParents [i] != null) {
+				LevelButtonStyleParents [i].SetActive (false);
+			}
+		}
+
+
+		// The style index must be within LevelButtonStyleParents and point to a non-null parent.
+		LevelButtonsParent = LevelButtonStyleParents [SelectedLevelButtonStyle];
+		LevelButtonsParent.SetActive (true);
+
+
+		TotalLevels = PlayerPrefs.GetInt ("TotalLevels");
+
+		Debug.Log ("Getting Total Levels " + TotalLevels);
+
+		UnlockedLevelsCount = PlayerPrefs.GetInt ("UnlockedLevelsCount");
+
+		// GetInt returns 0 when the key is absent, so on first run level one is unlocked and
+		// saved.
+		if (UnlockedLevelsCount == 0) {
+			int value = 1;
+			UnlockedLevelsCount = value;
+			PlayerPrefs.SetInt ("UnlockedLevelsCount", value);
+		}
+
+		LevelButtons = new GameObject[TotalLevels];
+
+		int i1 = 0;
+
+		// The children fill slots in hierarchy order; more than TotalLevels children overflows the
+		// array.
+		foreach ( Transform child in LevelButtonsParent.transform) {
+
+			LevelButtons [i1] = child.gameObject;
+
+			i1++;
+		}
+
+
+		for (int i2 = 0; i2 < TotalLevels; i2++) {
+
+			GameObject _buttonObj = LevelButtons [i2];
+			LevelSelectionButton _buttonScript = _buttonObj.GetComponent <LevelSelectionButton> ();
+
+			// For example, a count of 3 unlocks buttons 0, 1 and 2 and locks the rest.
+			if (i2 < UnlockedLevelsCount) {
+				_buttonScript.UnlockButton ();
+			} else {
+				_buttonScript.LockButton ();
+			}
+		}
+	}
+
+	public void StoreButtonPressed ()
+	{
+		PlayerPrefs.SetString ("StoreBackScene", "LevelSelection");
+		MASHApplication.LoadLevel ("Store"); 
+	}
+
+	public void ProductsPurchaseButtonPressed ()
+	{
+		PlayerPrefs.SetString ("ProductBackScene", "MainMenu");
+		MASHApplication.LoadLevel ("ProductPurchase");
+	}
+
+	public void BackButtonPress ()
+	{
+		MASHApplication.LoadLevel ("MainMenu"); 
+	}
+
+	public void NextButtonPressed ()
+	{
+		PlayerPrefs.SetInt ("SelectedLevel", sLevelNo);
+		MASHApplication.LoadLevel ("Gameplay");
+	}
+
+	public void LevelDidSelected (int no)
+	{
+		sLevelNo = no;
+	}
+
+	void Update ()
+	{
+
+	}
+
+}
