@@ -447,11 +447,24 @@ public class GameplayController : MonoBehaviour
     }
 
     /// <summary>
-    /// Always returns -1, so array lists never affect completion.
+    /// Returns -1 when no objects are listed, 0 as soon as one listed object is alive, and 1 when
+    /// every listed object is null or dead.
     /// </summary>
     int TestAllObjectsDeathInArray(GameObject[] Objects)
     {
-        return -1;
+        if (Objects == null || Objects.Length == 0)
+        {
+            return -1;
+        }
+
+        for (int i = 0; i < Objects.Length; i++)
+        {
+            if (isGameObjectDead(Objects[i]) == false)
+            {
+                return 0;
+            }
+        }
+        return 1;
     }
 
     void TestLevelComplete()
