@@ -20,11 +20,13 @@ public static class Scenes
 	{
 		for (float played = 0; played < seconds; played += 0.5f) {
 			Scene scene = SceneManager.GetActiveScene ();
-			if (scene.handle != builtScene && scene.name == "LevelSelection") {
-				LevelSelection ();
-			}
-			if (scene.handle != builtScene && scene.name == "Gameplay") {
-				Gameplay ();
+			if (scene.handle != builtScene) {
+				if (scene.name == "LevelSelection") {
+					LevelSelection ();
+				}
+				if (scene.name == "Gameplay") {
+					Gameplay ();
+				}
 			}
 			Engine.PlayFrame (0.5f);
 		}
