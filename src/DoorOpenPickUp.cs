@@ -74,6 +74,7 @@ public class DoorOpenPickUp : MonoBehaviour
 		else 
 		{
 
+			Opened= true;
 			OpenDoorJOINT();
 
 		}
@@ -141,7 +142,7 @@ public class DoorOpenPickUp : MonoBehaviour
 				PlayAudioAtPos.PlayClipAt(openSound, myTransform.position, 0.75f, 1f, 1f, 1f, 500);
 
 			}
-			else 
+			else if(!IsInvoking("OpenDoorFinaly"))
 			{
 				// A keyed door opens 4 seconds later while the key sound plays. OpenDoorFinaly
 				// then clears RequiresKey, so later uses skip the key check.

@@ -30,6 +30,7 @@ public class Elevator : MonoBehaviour {
 	public void OpenCurrentFloorElevatorDoor()
 	{
 		Debug.Log("Lift Did Arrived");
+		Target = null;
 		FloorInfos[CurrentFloorIndex].ConnectedElevatorDoor.OpenDoor();
 		
 	}
@@ -53,6 +54,7 @@ public class Elevator : MonoBehaviour {
 		if(Target != null)
 		{
 			Debug.Log("Already Going to Floor");
+			return;
 		}
 		// This closes the door of the floor being left, so it must run before CurrentFloorIndex
 		// changes. The move starts 2.5 seconds later.
@@ -69,6 +71,7 @@ public class Elevator : MonoBehaviour {
 		if(Target != null)
 		{
 			Debug.Log("Already Going to Floor");
+			return;
 		}
 		CurrentFloorIndex = i;
 		Target = FloorInfos[i].LiftStopPoint.gameObject;

@@ -248,7 +248,8 @@ public class GameplayController : MonoBehaviour
         Debug.Log("Assigning Position" + SelectedLevel.Startposition.position + " TO " + Player.gameObject.name);
         Player.transform.position = SelectedLevel.Startposition.position;
         Player.transform.rotation = SelectedLevel.Startposition.rotation;
-        // Checks completion every 5 seconds, the first time after 5, all in scaled time.
+        // Checks completion every 5 seconds, the first time after 5, all in scaled time, until the
+        // level completes.
         InvokeRepeating("TestLevelComplete", 5, 5);
         if (LCDestination == null)
         {
@@ -507,6 +508,7 @@ public class GameplayController : MonoBehaviour
             if (SelectedLevel.AlarmShouldOffWhenLevelComplete == false || (SelectedLevel.AlarmShouldOffWhenLevelComplete == true && isAlarmTriggered == false))
             {
 
+                CancelInvoke("TestLevelComplete");
                 LevelDidCompleted();
             }
         }

@@ -119,6 +119,7 @@ public class GameplayTests : SceneTest
 		Assert.False (controller.ICUIController.LevelCompleteScreen.activeSelf);
 		Scenes.Play (5);
 		Assert.True (controller.ICUIController.LevelCompleteScreen.activeSelf);
+		Assert.Equal (2, Logged ("Level Completed"));
 	}
 
 	[Fact]

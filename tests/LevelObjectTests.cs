@@ -63,8 +63,10 @@ public class LevelObjectTests : SceneTest
 		Scenes.Play (1);
 		Assert.Equal (1, lift.transform.position.y, 3);
 		Assert.False (lift.FloorInfos [1].ConnectedElevatorDoor.Anim.GetBool ("Open"));
+		Use ("LiftGOButton0");
 		Scenes.Play (5.5f);
 		Assert.Equal (6, lift.transform.position.y);
+		Assert.Equal (1, lift.CurrentFloorIndex);
 		Assert.True (lift.FloorInfos [1].ConnectedElevatorDoor.Anim.GetBool ("Open"));
 	}
 

@@ -132,6 +132,8 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Invocation { behaviour = this, method = methodName, due = Time.time + time, rate = repeatRate });
         }
 
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(call => call.behaviour == this && call.method == methodName);
+
         public bool IsInvoking(string methodName) => Engine.invokes.Any(call => call.behaviour == this && call.method == methodName);
 
         internal void Call(string methodName) => GetType().GetMethod(methodName, AnyMethod, Type.EmptyTypes)?.Invoke(this, null);
