@@ -470,37 +470,36 @@ public class GameplayController : MonoBehaviour
 
     void TestLevelComplete()
     {
-        bool LC_Conditions_Available = true;
-        bool LevelCompleted = false;
-        // An empty Conditions array leaves LevelCompleted false, so the level completes on the
+        bool NoConditionDefined = true;
+        bool AnyObjectAlive = false;
+        // An empty Conditions array leaves AnyObjectAlive false, so the level completes on the
         // first check.
         for (int i = 0; i < SelectedLevel.Conditions.Length; i++)
         {
-            int totalGameObjectsInCompoenentTypeDead = TestAllObjectsDeathWithComponent(SelectedLevel.Conditions[i].AllObjectsWithComponentAreNoneOrDead);
-            int totalGameObjectsWithTagDead = TestAllObjectsDeathWithTag(SelectedLevel.Conditions[i].AllObjectsWithTagAreNoneOrDead);
-            int totalGameObjectsInArrayDead = TestAllObjectsDeathInArray(SelectedLevel.Conditions[i].AllObjectsInArrayAreNULLOrDead);
+            int componentCheck = TestAllObjectsDeathWithComponent(SelectedLevel.Conditions[i].AllObjectsWithComponentAreNoneOrDead);
+            int tagCheck = TestAllObjectsDeathWithTag(SelectedLevel.Conditions[i].AllObjectsWithTagAreNoneOrDead);
+            int arrayCheck = TestAllObjectsDeathInArray(SelectedLevel.Conditions[i].AllObjectsInArrayAreNULLOrDead);
 
-            // The tag check never returns -1, so LC_Conditions_Available stays true only when
+            // The tag check never returns -1, so NoConditionDefined stays true only when
             // Conditions is empty.
-            if (totalGameObjectsInCompoenentTypeDead != -1 || totalGameObjectsWithTagDead != -1 || totalGameObjectsInArrayDead != -1)
+            if (componentCheck != -1 || tagCheck != -1 || arrayCheck != -1)
             {
-                LC_Conditions_Available = false;
+                NoConditionDefined = false;
 
             }
-            // LevelCompleted turns true when any check finds a living object, and completion
-            // happens only while it stays false.
-            if (totalGameObjectsInCompoenentTypeDead == 0 || totalGameObjectsWithTagDead == 0 || totalGameObjectsInArrayDead == 0)
+            // The level completes only while no check finds a living object.
+            if (componentCheck == 0 || tagCheck == 0 || arrayCheck == 0)
             {
-                LevelCompleted = true;
+                AnyObjectAlive = true;
 
             }
 
         }
-        if (LC_Conditions_Available == true)
+        if (NoConditionDefined == true)
         {
             Debug.Log("No Level Completion Condition Defined... Please Define One");
         }
-        if (LevelCompleted == false)
+        if (AnyObjectAlive == false)
         {
             Debug.Log("Level Completed");
             // With AlarmShouldOffWhenLevelComplete set, completion waits until the alarm is off,
