@@ -56,11 +56,11 @@ public class GameplayController : MonoBehaviour
     {
         
         // With a completion animation, the screens appear 5 seconds later through
-        // ShowLevelCompelte. The Invoke string must match that method name exactly.
+        // ShowLevelCompleteScreens. The Invoke string must match that method name exactly.
         if (SelectedLevel.levelCompleteAnimationFlag)
         {
             SelectedLevel.levelCompleteAnimaitonOnbject.gameObject.SetActive(true);
-            Invoke("ShowLevelCompelte", 5.0f);
+            Invoke("ShowLevelCompleteScreens", 5.0f);
         }
         else if (SelectedLevel.ThirdPersonFlag)
         {
@@ -89,7 +89,7 @@ public class GameplayController : MonoBehaviour
         }
     }
 
-    void ShowLevelCompelte()
+    void ShowLevelCompleteScreens()
     {
         if (SelectedLevel.ThirdPersonFlag)
         {
@@ -166,7 +166,7 @@ public class GameplayController : MonoBehaviour
         Debug.Log("Enabling Levels");
         // Sets timeScale to 0.01 until HideStartCanvas, which also stretches scaled Invoke delays.
         // While the canvas stays up, the 5-second completion check takes about 500 real seconds.
-        initStarCanvas();
+        initStartCanvas();
        
 
             SelectedLevel.FirstPersonORThirdPersonObject.gameObject.SetActive(true);
@@ -306,7 +306,7 @@ public class GameplayController : MonoBehaviour
         icc = FindObjectOfType<InputCanvasUIController>();
         icc.GiveAllWeapons();
     }
-    void initStarCanvas()
+    void initStartCanvas()
     {
 
         objectiveText.text = SelectedLevel.ObjectiveText;
