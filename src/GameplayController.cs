@@ -370,8 +370,7 @@ public class GameplayController : MonoBehaviour
         bool isLevelcomplete = true;
         for (int i = 0; i < Components.Length; i++)
         {
-            bool isdead = isGameObjectDead(Components[i].gameObject);
-            if (isdead == false)
+            if (isGameObjectDead(Components[i].gameObject) == false)
             {
                 isLevelcomplete = false;
                 break;
@@ -427,9 +426,8 @@ public class GameplayController : MonoBehaviour
         bool isLevelcomplete = true;
         for (int i = 0; i < Objects.Length; i++)
         {
-            bool isdead = isGameObjectDead(Objects[i].gameObject);
             Debug.Log("Name " + Objects[i].gameObject.name);
-            if (isdead == false)
+            if (isGameObjectDead(Objects[i].gameObject) == false)
             {
                 isLevelcomplete = false;
                 break;
