@@ -367,16 +367,16 @@ public class GameplayController : MonoBehaviour
             return 1;
         }
 
-        bool isLevelcomplete = true;
+        bool allDead = true;
         for (int i = 0; i < Components.Length; i++)
         {
             if (isGameObjectDead(Components[i].gameObject) == false)
             {
-                isLevelcomplete = false;
+                allDead = false;
                 break;
             }
         }
-        if (isLevelcomplete == false)
+        if (allDead == false)
         {
             return 0;
         }
@@ -423,18 +423,18 @@ public class GameplayController : MonoBehaviour
             return 1;
         }
 
-        bool isLevelcomplete = true;
+        bool allDead = true;
         for (int i = 0; i < Objects.Length; i++)
         {
             Debug.Log("Name " + Objects[i].gameObject.name);
             if (isGameObjectDead(Objects[i].gameObject) == false)
             {
-                isLevelcomplete = false;
+                allDead = false;
                 break;
 
             }
         }
-        if (isLevelcomplete == false)
+        if (allDead == false)
         {
             return 0;
         }
