@@ -18,7 +18,7 @@ public class SelectionSceneButtons : MonoBehaviour
 	[Tooltip("Overrides MASH->Gameplay Settings Values")]
 	public int SelectedLevelButtonStyle = 0;
 
-	private bool NotUsed;
+	private bool NoStyleParentSet;
 
 	// Use this for initialization
 	void Start ()
@@ -27,18 +27,18 @@ public class SelectionSceneButtons : MonoBehaviour
 
 		PlayerPrefs.SetInt ("TotalLevels", 14);
 
-		NotUsed = true;
+		NoStyleParentSet = true;
 
 		for (int i = 0; i < LevelButtonStyleParents.Length; i++) {
 
 			if (LevelButtonStyleParents [i] != null) {
-				NotUsed = false;
+				NoStyleParentSet = false;
 			}
 		}
 
 		// If every style parent is empty, Start stops here, before any level is locked or
 		// unlocked.
-		if (NotUsed) {
+		if (NoStyleParentSet) {
 			return;
 		}
 
@@ -72,25 +72,25 @@ public class SelectionSceneButtons : MonoBehaviour
 
 		LevelButtons = new GameObject[TotalLevels];
 
-		int i1 = 0;
+		int buttonIndex = 0;
 
 		// The children fill slots in hierarchy order; more than TotalLevels children overflows the
 		// array.
 		foreach ( Transform child in LevelButtonsParent.transform) {
 
-			LevelButtons [i1] = child.gameObject;
+			LevelButtons [buttonIndex] = child.gameObject;
 
-			i1++;
+			buttonIndex++;
 		}
 
 
-		for (int i2 = 0; i2 < TotalLevels; i2++) {
+		for (int i = 0; i < TotalLevels; i++) {
 
-			GameObject _buttonObj = LevelButtons [i2];
+			GameObject _buttonObj = LevelButtons [i];
 			LevelSelectionButton _buttonScript = _buttonObj.GetComponent <LevelSelectionButton> ();
 
 			// For example, a count of 3 unlocks buttons 0, 1 and 2 and locks the rest.
-			if (i2 < UnlockedLevelsCount) {
+			if (i < UnlockedLevelsCount) {
 				_buttonScript.UnlockButton ();
 			} else {
 				_buttonScript.LockButton ();
