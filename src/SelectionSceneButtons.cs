@@ -65,9 +65,8 @@ public class SelectionSceneButtons : MonoBehaviour
 		// GetInt returns 0 when the key is absent, so on first run level one is unlocked and
 		// saved.
 		if (UnlockedLevelsCount == 0) {
-			int value = 1;
-			UnlockedLevelsCount = value;
-			PlayerPrefs.SetInt ("UnlockedLevelsCount", value);
+			UnlockedLevelsCount = 1;
+			PlayerPrefs.SetInt ("UnlockedLevelsCount", UnlockedLevelsCount);
 		}
 
 		LevelButtons = new GameObject[TotalLevels];
@@ -86,8 +85,7 @@ public class SelectionSceneButtons : MonoBehaviour
 
 		for (int i = 0; i < TotalLevels; i++) {
 
-			GameObject _buttonObj = LevelButtons [i];
-			LevelSelectionButton _buttonScript = _buttonObj.GetComponent <LevelSelectionButton> ();
+			LevelSelectionButton _buttonScript = LevelButtons [i].GetComponent <LevelSelectionButton> ();
 
 			// For example, a count of 3 unlocks buttons 0, 1 and 2 and locks the rest.
 			if (i < UnlockedLevelsCount) {
